@@ -1,0 +1,25 @@
+namespace BussinessRule.Properties {
+    
+    
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "8.0.0.0")]
+    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+        
+        public static Settings Default {
+            get {
+                return defaultInstance;
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("{00000000-0000-0000-0000-000000000000}")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public string AuthencatedKey {
+            get {
+                return ((string)(this["AuthencatedKey"]));
+            }
+        }
+    }
+}
