@@ -52,11 +52,10 @@ namespace BussinessRule
             DaEnum de = new DaEnum();
             de.GetEnumByEnumName(ds, type.Name);
 
-            // The data source is the whole dataset, so the members are given as "table.column"
-            // paths.
-            cb.DataSource = ds;
-            cb.DisplayMember = "Enum.Display";
-            cb.ValueMember = "Enum.Value";
+            // The data source is the Enum table, so the members are its column names.
+            cb.DataSource = ds.Enum;
+            cb.DisplayMember = "Display";
+            cb.ValueMember = "Value";
         }
 
         /// <summary>

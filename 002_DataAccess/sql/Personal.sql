@@ -265,4 +265,32 @@ BEGIN
     ORDER BY c.StartDate;
 END //
 
+CREATE PROCEDURE px_Enum_GetByEnumName(IN EnumName VARCHAR(100))
+BEGIN
+    SELECT e.* FROM Enum e WHERE e.EnumName = EnumName ORDER BY e.Value;
+END //
+
+CREATE PROCEDURE px_Enum_GetAll()
+BEGIN
+    SELECT e.* FROM Enum e ORDER BY e.EnumName, e.Value;
+END //
+
+-- The row with that EnumName and Name gets Value and Display; none: a new row.
+CREATE PROCEDURE px_Enum_UpdateOrInsert(IN id INT, IN Name VARCHAR(100), IN Value INT,
+    IN Display VARCHAR(255), IN EnumName VARCHAR(100))
+BEGIN
+    INSERT INTO Enum (EnumName, Name, Value, Display) VALUES (EnumName, Name, Value, Display)
+    ON DUPLICATE KEY UPDATE Value = VALUES(Value), Display = VALUES(Display);
+END //
+
+CREATE PROCEDURE px_Enum_DeleteById(IN id INT)
+BEGIN
+    DELETE FROM Enum WHERE Enum.Id = id;
+END //
+
+CREATE PROCEDURE px_Enum_DeleteByEnumName(IN EnumName VARCHAR(100))
+BEGIN
+    DELETE FROM Enum WHERE Enum.EnumName = EnumName;
+END //
+
 DELIMITER ;
