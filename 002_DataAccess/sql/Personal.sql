@@ -293,4 +293,162 @@ BEGIN
     DELETE FROM Enum WHERE Enum.EnumName = EnumName;
 END //
 
+CREATE PROCEDURE px_Notepad_GetByIdGuid(IN id INT, IN guid VARCHAR(50))
+BEGIN
+    SELECT n.* FROM Notepad n WHERE n.Id = id OR n.GUID = guid;
+END //
+
+CREATE PROCEDURE px_Notepad_Insert(IN Id INT, IN GUID VARCHAR(50), IN Status INT, IN Type INT,
+    IN SubType INT, IN Priority INT, IN Title VARCHAR(255), IN Link VARCHAR(1000),
+    IN BeginTime DATETIME, IN EndTime DATETIME, IN Content TEXT, IN Description TEXT,
+    IN DateCreated DATETIME, IN DateLastChanged DATETIME)
+BEGIN
+    INSERT INTO Notepad (GUID, Status, Type, SubType, Priority, Title, Link, BeginTime, EndTime,
+        Content, Description, DateCreated, DateLastChanged)
+    VALUES (GUID, Status, Type, SubType, Priority, Title, Link, BeginTime, EndTime, Content,
+        Description, DateCreated, DateLastChanged);
+END //
+
+CREATE PROCEDURE px_Notepad_Update(IN Id INT, IN GUID VARCHAR(50), IN Status INT, IN Type INT,
+    IN SubType INT, IN Priority INT, IN Title VARCHAR(255), IN Link VARCHAR(1000),
+    IN BeginTime DATETIME, IN EndTime DATETIME, IN Content TEXT, IN Description TEXT,
+    IN DateCreated DATETIME, IN DateLastChanged DATETIME)
+BEGIN
+    UPDATE Notepad n SET n.GUID = GUID, n.Status = Status, n.Type = Type, n.SubType = SubType,
+        n.Priority = Priority, n.Title = Title, n.Link = Link, n.BeginTime = BeginTime,
+        n.EndTime = EndTime, n.Content = Content, n.Description = Description,
+        n.DateCreated = DateCreated, n.DateLastChanged = DateLastChanged
+    WHERE n.Id = Id;
+END //
+
+CREATE PROCEDURE px_Notepad_Delete(IN id INT)
+BEGIN
+    DELETE FROM Notepad WHERE Notepad.Id = id;
+END //
+
+CREATE PROCEDURE px_Notepad_GetByParam(IN status INT, IN type INT, IN priority INT, IN subType INT)
+BEGIN
+    SELECT n.* FROM Notepad n
+    WHERE (n.Status & status) <> 0 AND (n.Type & type) <> 0 AND (n.Priority & priority) <> 0
+        AND (n.SubType & subType) <> 0
+    ORDER BY n.BeginTime;
+END //
+
+CREATE PROCEDURE px_Notepad_Search(IN str VARCHAR(255))
+BEGIN
+    SELECT n.* FROM Notepad n
+    WHERE n.Title LIKE CONCAT('%', str, '%') OR n.Link LIKE CONCAT('%', str, '%')
+        OR n.Content LIKE CONCAT('%', str, '%') OR n.Description LIKE CONCAT('%', str, '%')
+    ORDER BY n.BeginTime;
+END //
+
+CREATE PROCEDURE px_Task_GetByIdGuid(IN id INT, IN guid VARCHAR(50))
+BEGIN
+    SELECT t.* FROM Task t WHERE t.Id = id OR t.GUID = guid;
+END //
+
+CREATE PROCEDURE px_Task_Insert(IN Id INT, IN GUID VARCHAR(50), IN ParentId INT, IN Status INT,
+    IN Type INT, IN Priority INT, IN Subject VARCHAR(255), IN BeginTime DATETIME,
+    IN EndTime DATETIME, IN Task TEXT, IN Description TEXT, IN DateCreated DATETIME,
+    IN DateLastChanged DATETIME)
+BEGIN
+    INSERT INTO Task (GUID, ParentId, Status, Type, Priority, Subject, BeginTime, EndTime, Task,
+        Description, DateCreated, DateLastChanged)
+    VALUES (GUID, ParentId, Status, Type, Priority, Subject, BeginTime, EndTime, Task,
+        Description, DateCreated, DateLastChanged);
+END //
+
+CREATE PROCEDURE px_Task_Update(IN Id INT, IN GUID VARCHAR(50), IN ParentId INT, IN Status INT,
+    IN Type INT, IN Priority INT, IN Subject VARCHAR(255), IN BeginTime DATETIME,
+    IN EndTime DATETIME, IN Task TEXT, IN Description TEXT, IN DateCreated DATETIME,
+    IN DateLastChanged DATETIME)
+BEGIN
+    UPDATE Task t SET t.GUID = GUID, t.ParentId = ParentId, t.Status = Status, t.Type = Type,
+        t.Priority = Priority, t.Subject = Subject, t.BeginTime = BeginTime, t.EndTime = EndTime,
+        t.Task = Task, t.Description = Description, t.DateCreated = DateCreated,
+        t.DateLastChanged = DateLastChanged
+    WHERE t.Id = Id;
+END //
+
+CREATE PROCEDURE px_Task_Delete(IN id INT)
+BEGIN
+    DELETE FROM Task WHERE Task.Id = id;
+END //
+
+-- parentId -1: any parent.
+CREATE PROCEDURE px_Task_GetByParam(IN status INT, IN type INT, IN priority INT, IN parentId INT)
+BEGIN
+    SELECT t.* FROM Task t
+    WHERE (t.Status & status) <> 0 AND (t.Type & type) <> 0 AND (t.Priority & priority) <> 0
+        AND (parentId = -1 OR t.ParentId = parentId)
+    ORDER BY t.BeginTime;
+END //
+
+CREATE PROCEDURE px_Task_Search(IN str VARCHAR(255))
+BEGIN
+    SELECT t.* FROM Task t
+    WHERE t.Subject LIKE CONCAT('%', str, '%') OR t.Task LIKE CONCAT('%', str, '%')
+        OR t.Description LIKE CONCAT('%', str, '%')
+    ORDER BY t.BeginTime;
+END //
+
+-- LastVersion: the Version of the latest deployed (Status 4) row of that Type, NULL when none.
+CREATE PROCEDURE px_Version_GetLastVersion(INOUT LastVersion VARCHAR(255), IN Type INT)
+BEGIN
+    SET LastVersion = (SELECT v.Version FROM Version v WHERE v.Type = Type AND v.Status = 4
+        ORDER BY v.DeployTime DESC LIMIT 1);
+END //
+
+CREATE PROCEDURE px_Version_GetByType(IN Type INT)
+BEGIN
+    SELECT v.* FROM Version v WHERE v.Type = Type ORDER BY v.DeployTime DESC;
+END //
+
+CREATE PROCEDURE px_Version_GetByVersionType(IN Version VARCHAR(255), IN Type INT)
+BEGIN
+    SELECT v.* FROM Version v WHERE v.Version = Version AND v.Type = Type;
+END //
+
+CREATE PROCEDURE px_Version_Update(IN Id INT, IN Version VARCHAR(255), IN LastVersion VARCHAR(255),
+    IN DeployTime DATETIME, IN Type INT, IN Status INT, IN Description TEXT)
+BEGIN
+    UPDATE Version v SET v.LastVersion = LastVersion, v.DeployTime = DeployTime,
+        v.Status = Status, v.Description = Description
+    WHERE v.Version = Version AND v.Type = Type;
+END //
+
+CREATE PROCEDURE px_Version_Insert(IN Id INT, IN Version VARCHAR(255), IN LastVersion VARCHAR(255),
+    IN DeployTime DATETIME, IN Type INT, IN Status INT, IN Description TEXT)
+BEGIN
+    INSERT INTO Version (Version, LastVersion, DeployTime, Type, Status, Description)
+    VALUES (Version, LastVersion, DeployTime, Type, Status, Description);
+END //
+
+CREATE PROCEDURE px_Syncho_InsertOrUpdate(IN MachineName VARCHAR(255), IN TimeStamp DATETIME,
+    IN Content LONGTEXT)
+BEGIN
+    INSERT INTO Syncho (MachineName, TimeStamp, Content) VALUES (MachineName, TimeStamp, Content)
+    ON DUPLICATE KEY UPDATE TimeStamp = VALUES(TimeStamp), Content = VALUES(Content);
+END //
+
+-- The rows of the other machines that are newer than TimeStamp.
+CREATE PROCEDURE px_Syncho_Load(IN MachineName VARCHAR(255), IN TimeStamp DATETIME)
+BEGIN
+    SELECT s.* FROM Syncho s
+    WHERE s.MachineName <> MachineName AND s.TimeStamp > TimeStamp
+    ORDER BY s.TimeStamp;
+END //
+
+CREATE PROCEDURE px_SynchoInfo_InsertOrUpdateLoadTime(IN MachineName VARCHAR(255), IN LoadTime DATETIME)
+BEGIN
+    INSERT INTO SynchoInfo (MachineName, LoadTime) VALUES (MachineName, LoadTime)
+    ON DUPLICATE KEY UPDATE LoadTime = VALUES(LoadTime);
+END //
+
+-- LoadTime: the machine's stored load time, NULL when none.
+CREATE PROCEDURE px_SynchoInfo_LoadTime(INOUT LoadTime DATETIME, IN MachineName VARCHAR(255))
+BEGIN
+    SET LoadTime = (SELECT i.LoadTime FROM SynchoInfo i WHERE i.MachineName = MachineName);
+END //
+
 DELIMITER ;

@@ -25,7 +25,7 @@ namespace DataAccess
 					new SqlParameter("@GUID", row.GUID),
 					new SqlParameter("@Status", row.Status),
 					new SqlParameter("@Type", row.Type),
-					new SqlParameter("@SubType", row.Type),
+					new SqlParameter("@SubType", row.SubType),
 					new SqlParameter("@Priority", row.Priority),
 					new SqlParameter("@Title", row.Title),
 					new SqlParameter("@Link", row.Link),
