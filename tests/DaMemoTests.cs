@@ -58,7 +58,7 @@ public class DaMemoTests
         var ds = new dsMemo();
         var alarm = Rows.Memo(ds, word + " alarm", alarmStatus: 1);
         var plain = Rows.Memo(ds, "Plain " + word);
-        plain.DateLastChanged = new DateTime(2100, 1, 1);
+        plain.DateLastChanged = DateTime.Now.AddYears(100);
         var iterate = Rows.Memo(ds, "Iterate");
         iterate.IsIterate = true;
         iterate.AlarmTime = DateTime.Today.AddDays(-3).AddHours(8).AddMinutes(30);
