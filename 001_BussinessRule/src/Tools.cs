@@ -22,7 +22,7 @@ namespace BussinessRule
             foreach (string name in Enum.GetNames(type))
             {
                 // Rows are appended, so any rows already in the table come before these and the
-                // index pass below would write values onto the wrong rows.
+                // index pass below starts at the first added row.
                 row = table.NewRow();
                 str = name.Replace("_", " ");
                 row[0] = str;
@@ -31,7 +31,7 @@ namespace BussinessRule
             }
             // Values are filled in a second pass that relies on GetValues returning members in the
             // same order as GetNames, so row i gets the value of the member named in row i.
-            int i = 0;
+            int i = table.Rows.Count - Enum.GetNames(type).Length;
             foreach (int value in Enum.GetValues(type))
             {
                 table.Rows[i][1] = value;
