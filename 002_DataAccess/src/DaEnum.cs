@@ -69,11 +69,13 @@ namespace DataAccess
         /// </summary>
         public bool UpdateOrInsertEnum(dsEnum enums)
         {
+            bool result = true;
             foreach (dsEnum.EnumRow row in enums.Enum)
             {
-                UpdateOrInsertEnum(row);
+                if (UpdateOrInsertEnum(row) == false)
+                    result = false;
             }
-            return true;
+            return result;
         }
 
         /// <summary>
