@@ -103,9 +103,9 @@ namespace BussinessRule
         {
             // Every control in the panel is assumed to be a CheckBox; any other control makes the
             // cast return null and the next line throws.
-            foreach (Control check1 in panel.Controls)   
+            foreach (Control control in panel.Controls)   
             {
-                CheckBox c= check1 as CheckBox;
+                CheckBox c= control as CheckBox;
                 c.Checked = check;
             }
         }
