@@ -18,14 +18,12 @@ namespace BussinessRule
             // with underscores shown as spaces, column 1 is its integer value. The table must
             // already have at least two columns.
             DataRow row;
-            string str;
             foreach (string name in Enum.GetNames(type))
             {
                 // Rows are appended, so any rows already in the table come before these and the
                 // index pass below starts at the first added row.
                 row = table.NewRow();
-                str = name.Replace("_", " ");
-                row[0] = str;
+                row[0] = name.Replace("_", " ");
                 row[1] = 0;
                 table.Rows.Add(row);
             }

@@ -159,8 +159,7 @@ namespace DataAccess
         {
             foreach (dsCalendar.CalendarRow row in calendar.Calendar)
             {
-                var id = row.Id;
-                DeleteCalendarById(id);
+                DeleteCalendarById(row.Id);
             }
             return true;
         }
